@@ -40,6 +40,7 @@ public class ManageButtonPanel : ManageCanvasGame
 	private static bool flagRankingShowing = false;
 
 	protected override void Update(){
+		AndroidKeyCode();
 		BtnCollider2d = null;
 
 		//タッチ検知 → アニメーション用トリガー移動
