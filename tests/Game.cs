@@ -1,0 +1,59 @@
+// Drives the example's scenes as the example does: taps, waits and keys through the engine stand-in's host.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Game
+{
+	/// <summary>A fresh engine, empty PlayerPrefs in a file of this test's own, and the scene loaded.</summary>
+	public static void Start(string scene, string ranking = null)
+	{
+		Host.Reset();
+		Host.Print = _ => { };
+		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+		if (ranking != null) PlayerPrefs.SetString("ranking", ranking);
+		PlayerControl.inputX = PlayerControl.inputY = 0;
+		ButtonJumpInput.IsJump = false;
+		ManageButtonPanel.queDirectionButtonTrue.Clear();
+		foreach (string key in new[] { "Up", "Down", "Left", "Right" }) ManageCanvasGame.DicDirectPairs[key] = false;
+		Scenes.Register();
+		Host.LoadScene(scene);
+		Host.Step();
+	}
+
+	/// <summary>A round played to its end (the countdown shortened to a few frames).</summary>
+	public static void End(string ranking = null)
+	{
+		Start("game", ranking);
+		ManageUITextPanel.Timer = 0.05f;
+		Wait(0.1f);
+	}
+
+	public static void Wait(float seconds) => Host.Run(seconds);
+
+	public static void Tap(float x, float y)
+	{
+		Host.SetPointer(new Vector2(x, y), true);
+		Host.Step();
+		Host.SetPointer(new Vector2(x, y), false);
+		Host.Step();
+	}
+
+	public static void Tap(string name) { Vector3 p = Find(name).transform.position; Tap(p.x, p.y); }
+
+	public static void Key(KeyCode key)
+	{
+		Host.SetKeys(key);
+		Host.Step();
+		Host.SetKeys();
+	}
+
+	public static GameObject Find(string name) => GameObject.Find(name);
+	public static string Text(string path) => Find(path).GetComponent<Text>().text;
+	public static GameObject Player => GameObject.FindGameObjectWithTag("Player");
+	public static bool Played(string clip) => Host.Played.Contains(clip);
+}
