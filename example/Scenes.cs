@@ -135,10 +135,11 @@ public static class Scenes
 
 		Box("Floor", new Vector3(-30, -0.5f, -30), new Vector3(100, 1, 100), Color.white).tag = "Floor";
 
-		GameObject shardPool = Make("ShardPool", null, new Vector3(-20, 2, -20));
-		for (int i = 0; i < 12; i++)
+		// A row of ten shards in view: the first four farther than ten from the player.
+		GameObject shardPool = Make("ShardPool", null, new Vector3(-16, 2, -4));
+		for (int i = 0; i < 10; i++)
 		{
-			GameObject shard = Box("PoolShard", new Vector3(-20 + i % 4, 2, -20 + i / 4), new Vector3(0.4f, 0.4f, 0.4f), Color.green, typeof(Rigidbody), typeof(ShardBehaviour));
+			GameObject shard = Box("PoolShard", new Vector3(-22 + i * 1.2f, 2, -4), new Vector3(0.4f, 0.4f, 0.4f), Color.green, typeof(Rigidbody), typeof(ShardBehaviour));
 			shard.tag = "Shard";
 			shard.transform.parent = shardPool.transform;
 		}

@@ -112,12 +112,14 @@ namespace UnityEngine
 			if (!received) Debug.LogError($"SendMessage {methodName} has no receiver!");
 		}
 
+		/// <summary>An active object by name, or by path "A/B/C" (a leading '/' starts at a root).</summary>
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Split('/');
+			bool fromRoot = name.StartsWith("/");
+			string[] path = name.TrimStart('/').Split('/');
 			foreach (GameObject g in Host.objects.ToArray())
 			{
-				if (!g.activeInHierarchy || g.name != path[0] || (path.Length > 1 && g.transform.parent != null)) continue;
+				if (!g.activeInHierarchy || g.name != path[0] || (fromRoot && g.transform.parent != null)) continue;
 				Transform t = g.transform;
 				for (int i = 1; i < path.Length && t != null; i++)
 				{

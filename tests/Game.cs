@@ -1,6 +1,7 @@
 // Drives the example's scenes as the example does: taps, waits and keys through the engine stand-in's host.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -53,6 +54,7 @@ public static class Game
 	}
 
 	public static GameObject Find(string name) => GameObject.Find(name);
+	public static GameObject[] Children(GameObject parent) => Host.SceneObjects.Where(g => g.transform.parent == parent.transform).ToArray();
 	public static string Text(string path) => Find(path).GetComponent<Text>().text;
 	public static GameObject Player => GameObject.FindGameObjectWithTag("Player");
 	public static bool Played(string clip) => Host.Played.Contains(clip);
