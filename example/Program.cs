@@ -103,7 +103,7 @@ public static class Program
 		if (player != null) s.WriteLine($"  player at {player.transform.position}");
 		Camera camera = Camera.main;
 		if (camera != null) s.WriteLine($"  camera {camera.name}, field of view {camera.fieldOfView:F1}");
-		var sounds = Host.SceneObjects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<AudioSource>()).Where(a => a != null).SelectMany(a => a.Sounding());
+		var sounds = Host.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<AudioSource>()).SelectMany(a => a.Sounding());
 		s.WriteLine($"  playing: {string.Join(", ", sounds)}; AudioListener.volume {AudioListener.volume}");
 		return s.ToString();
 	}

@@ -84,6 +84,8 @@ namespace UnityEngine
 			return default;
 		}
 
+		public T[] GetComponents<T>() => components.FindAll(c => c is T && !c.destroyed).ConvertAll(c => (T)(object)c).ToArray();
+
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components)
