@@ -128,7 +128,6 @@ public static class Scenes
 		follow.target = player.transform;
 		follow.height = 2f;
 		follow.heightDamping = 2f;
-		follow.rotationDamping = 3f;
 		follow.lookOffset = new Vector3(0, 0.5f, 0);
 		mainCamera.GetComponent<SemiTransParent>().transparentLayers.Add(9);
 		highCamera.GetComponent<SmoothFollow>().target = player.transform;

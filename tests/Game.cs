@@ -10,12 +10,14 @@ using Xunit;
 
 public static class Game
 {
-	/// <summary>A fresh engine, empty PlayerPrefs in a file of this test's own, and the scene loaded.</summary>
+	/// <summary>A fresh engine, empty PlayerPrefs in a file of the tests' own, and the scene loaded.</summary>
 	public static void Start(string scene, string ranking = null)
 	{
 		Host.Reset();
 		Host.Print = _ => { };
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+		string prefs = Path.Combine(Path.GetTempPath(), $"playerprefs-tests-{Environment.ProcessId}.txt");
+		File.Delete(prefs);
+		PlayerPrefs.FilePath = prefs;
 		if (ranking != null) PlayerPrefs.SetString("ranking", ranking);
 		PlayerControl.inputX = PlayerControl.inputY = 0;
 		ButtonJumpInput.IsJump = false;

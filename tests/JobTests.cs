@@ -46,7 +46,7 @@ public class JobTests
 		Vector3 moved = Game.Player.transform.position;
 		Assert.True(moved.x > -9.5f, moved.ToString());
 		Game.Wait(8f);
-		Assert.True(Game.Player.transform.position.x <= -0.5f && Game.Player.transform.position.z <= -0.5f);
+		Assert.Equal(-0.5f, Game.Player.transform.position.x);
 		Game.Tap(400, 300);
 		Assert.True(Game.Played("se10"));
 		Vector3 stopped = Game.Player.transform.position;
@@ -229,12 +229,11 @@ public class JobTests
 		Assert.Null(Game.Find("IconOFF"));
 		Game.Tap("CameraChange");
 		Assert.Equal("Main Camera", Camera.main.name);
-		Renderer far = Game.Children(Game.Find("CreateStage"))[0].renderer;
+		Renderer far = Game.Children(Game.Find("CreateStage")).Last().renderer;
 		Assert.True(far.enabled);
-		Camera.main.transform.rotation = Quaternion.Euler(0, 90, 0);
-		Host.Step();
+		Pinch(1000);
 		Assert.False(far.enabled);
-		Game.Wait(3f);
+		for (int i = 0; i < 3; i++) Pinch(-190);
 		Assert.True(far.enabled);
 	}
 
