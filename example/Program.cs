@@ -18,14 +18,19 @@ public static class Program
 		TextReader script = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 		for (string line; !Host.QuitRequested && (line = script.ReadLine()) != null;)
 		{
-			string command = line.Split('#')[0].Trim();
-			if (command.Length == 0) continue;
-			try { Play(command.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+			try { Run(line); }
 			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException)
 			{
-				Console.WriteLine($"? {command}: {e.Message}");
+				Console.WriteLine($"? {line}: {e.Message}");
 			}
 		}
+	}
+
+	/// <summary>Plays one line of an input script.</summary>
+	public static void Run(string line)
+	{
+		string command = line.Split('#')[0].Trim();
+		if (command.Length > 0) Play(command.Split(' ', StringSplitOptions.RemoveEmptyEntries));
 	}
 
 	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
@@ -54,7 +59,7 @@ public static class Program
 			case "press": case "drag": Frame(Point(words), true); break;
 			case "release": Frame(pointer, false); break;
 			case "pinch":
-				float d = Number(words[1]), apart = 200 + d;
+				float d = Number(words[1]), apart = 400 + d;
 				Host.SetTouches(new Touch { position = new Vector2(400 - apart / 2, 240), deltaPosition = new Vector2(-d / 2, 0) },
 					new Touch { position = new Vector2(400 + apart / 2, 240), deltaPosition = new Vector2(d / 2, 0) });
 				Host.Step();

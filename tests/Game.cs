@@ -38,22 +38,9 @@ public static class Game
 
 	public static void Wait(float seconds) => Host.Run(seconds);
 
-	public static void Tap(float x, float y)
-	{
-		Host.SetPointer(new Vector2(x, y), true);
-		Host.Step();
-		Host.SetPointer(new Vector2(x, y), false);
-		Host.Step();
-	}
-
-	public static void Tap(string name) { Vector3 p = Find(name).transform.position; Tap(p.x, p.y); }
-
-	public static void Key(KeyCode key)
-	{
-		Host.SetKeys(key);
-		Host.Step();
-		Host.SetKeys();
-	}
+	public static void Tap(float x, float y) => Program.Run($"tap {x} {y}");
+	public static void Tap(string name) => Program.Run("tap " + name);
+	public static void Key(KeyCode key) => Program.Run("key " + key);
 
 	public static GameObject Find(string name) => GameObject.Find(name);
 	public static GameObject[] Children(GameObject parent) => Host.SceneObjects.Where(g => g.transform.parent == parent.transform).ToArray();

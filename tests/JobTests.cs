@@ -231,9 +231,9 @@ public class JobTests
 		Assert.Equal("Main Camera", Camera.main.name);
 		Renderer far = Game.Children(Game.Find("CreateStage")).Last().renderer;
 		Assert.True(far.enabled);
-		Pinch(1000);
+		Program.Run("pinch 1000");
 		Assert.False(far.enabled);
-		for (int i = 0; i < 3; i++) Pinch(-190);
+		Program.Run("pinch -390");
 		Assert.True(far.enabled);
 	}
 
@@ -250,24 +250,16 @@ public class JobTests
 		Assert.NotNull(Game.Find("SoundON"));
 	}
 
-	static void Pinch(float apart)
-	{
-		float distance = 200 + apart;
-		Host.SetTouches(new Touch { position = new Vector2(400 - distance / 2, 240), deltaPosition = new Vector2(-apart / 2, 0) },
-			new Touch { position = new Vector2(400 + distance / 2, 240), deltaPosition = new Vector2(apart / 2, 0) });
-		Host.Step();
-		Host.SetTouches();
-	}
-
 	[Fact]
 	public void PinchZoomFollowsTheFingersWithinTenToHundred()
 	{
 		Game.Start("game");
-		Pinch(50);
-		Assert.Equal(55f, Camera.main.fieldOfView, 3);
-		for (int i = 0; i < 3; i++) Pinch(-190);
+		Program.Run("pinch 100");
+		Assert.Equal(50f, Camera.main.fieldOfView, 3);
+		Program.Run("pinch -390");
+		Program.Run("pinch -390");
 		Assert.Equal(100f, Camera.main.fieldOfView);
-		Pinch(1000);
+		Program.Run("pinch 1000");
 		Assert.Equal(10f, Camera.main.fieldOfView);
 	}
 
