@@ -1,4 +1,4 @@
-// The start: registers the scenes, loads "opening" and plays an input script (a file, or standard input) line by
+// The start: registers the scenes, loads "opening", runs its first frame and plays an input script (a file, or standard input) line by
 // line as the device would, printing every Debug.Log line and dialog. Stops at the script's end or at Application.Quit.
 using System;
 using System.Globalization;
@@ -15,6 +15,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Host.LoadScene("opening");
+		Host.Step();
 		TextReader script = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 		for (string line; !Host.QuitRequested && (line = script.ReadLine()) != null;)
 		{
@@ -109,7 +110,8 @@ public static class Program
 		Camera camera = Camera.main;
 		if (camera != null) s.WriteLine($"  camera {camera.name}, field of view {camera.fieldOfView:F1}");
 		var sounds = Host.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<AudioSource>()).SelectMany(a => a.Sounding());
-		s.WriteLine($"  playing: {string.Join(", ", sounds)}; AudioListener.volume {AudioListener.volume}");
+		var grouped = sounds.GroupBy(n => n).Select(g => g.Count() > 1 ? $"{g.Key} x{g.Count()}" : g.Key);
+		s.WriteLine($"  playing: {string.Join(", ", grouped)}; AudioListener.volume {AudioListener.volume}");
 		return s.ToString();
 	}
 }
