@@ -21,14 +21,12 @@ namespace UnityEngine
 		static int deferAwake;
 		static string pendingScene;
 
-		/// <summary>Every Debug.Log line, in order.</summary>
-		public static readonly List<string> Log = new List<string>();
 		/// <summary>The name of every clip started, in order.</summary>
 		public static readonly List<string> Played = new List<string>();
 		public static Action<string> Print = Console.WriteLine;
 		public static string Scene { get; private set; }
 		public static bool QuitRequested { get; internal set; }
-		public static int FrameCount { get; private set; }
+		static int FrameCount { get; set; }
 		public static IEnumerable<GameObject> SceneObjects => objects.ToArray();
 
 		public static void RegisterScene(string name, Action builder) => scenes[name] = builder;
@@ -58,7 +56,6 @@ namespace UnityEngine
 			destroys.Clear();
 			coroutines.Clear();
 			resources.Clear();
-			Log.Clear();
 			Played.Clear();
 			pendingScene = null;
 			Scene = null;
@@ -321,14 +318,12 @@ namespace UnityEngine
 	{
 		public static void Log(object message)
 		{
-			string line = message?.ToString() ?? "Null";
-			Host.Log.Add(line);
-			Host.Print(line);
+			Host.Print(message?.ToString() ?? "Null");
 		}
 		public static void LogError(object message) => Log(message);
 	}
 
-	public enum KeyCode { None, Escape, Home, Menu, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { None, Escape, Home, Menu, Space }
 
 	public struct Touch
 	{

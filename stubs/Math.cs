@@ -10,7 +10,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public float magnitude => MathF.Sqrt(x * x + y * y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public override string ToString() => $"({x:F1}, {y:F1})";
@@ -20,7 +19,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
@@ -102,8 +100,6 @@ namespace UnityEngine
 		public static Quaternion Euler(float x, float y, float z) =>
 			AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 
-		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-
 		public Vector3 eulerAngles
 		{
 			get
@@ -182,7 +178,6 @@ namespace UnityEngine
 		public static float Abs(float f) => MathF.Abs(f);
 		public static float Cos(float f) => MathF.Cos(f);
 		public static float Sin(float f) => MathF.Sin(f);
-		public static float Tan(float f) => MathF.Tan(f);
 	}
 
 	public struct Color
@@ -224,7 +219,5 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		public int value;
-		public static implicit operator int(LayerMask m) => m.value;
-		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
 	}
 }

@@ -33,7 +33,6 @@ namespace UnityEngine
 			startTime = Time.time;
 			if (playing) Host.Played.Add(clip.name);
 		}
-		public void Stop() => playing = false;
 		public void PlayOneShot(AudioClip oneShot)
 		{
 			if (oneShot == null) return;

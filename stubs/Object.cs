@@ -54,8 +54,6 @@ namespace UnityEngine
 		public int layer;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		/// <summary>A RectTransform among the types makes this a UI object in screen pixels.</summary>
 		public GameObject(string name, params Type[] types)
 		{
@@ -222,7 +220,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 eulerAngles { get => worldRotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles => worldRotation.eulerAngles;
 		public Vector3 forward => worldRotation * Vector3.forward;
 		public Vector3 right => worldRotation * Vector3.right;
 		public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse, VelocityChange }
 
 	[Flags]
 	public enum CollisionFlags { None = 0, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
@@ -55,7 +55,6 @@ namespace UnityEngine
 			switch (mode)
 			{
 				case ForceMode.Force: velocity += force * Time.deltaTime / mass; break;
-				case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
 				case ForceMode.Impulse: velocity += force / mass; break;
 				default: velocity += force; break;
 			}
@@ -77,15 +76,11 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody>();
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform => collider.transform;
 	}
 
 	public static class Physics
@@ -196,7 +191,7 @@ namespace UnityEngine
 				{
 					best = near;
 					found = true;
-					hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			}
 			return found;

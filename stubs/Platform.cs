@@ -7,8 +7,8 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
-	public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum RuntimePlatform { Android }
+	public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
 
 	public static class Application
 	{
