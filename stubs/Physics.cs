@@ -89,11 +89,11 @@ namespace UnityEngine
 		const float Touch = 0.02f;
 		internal static HashSet<(GameObject, GameObject)> contacts = new HashSet<(GameObject, GameObject)>();
 
-		static List<Collider> LiveColliders()
+		static List<Collider> LiveColliders(bool staticOnly = false)
 		{
 			var list = new List<Collider>();
 			foreach (Component c in Host.components.ToArray())
-				if (c is Collider col && col.Live) list.Add(col);
+				if (c is Collider col && col.Live && (!staticOnly || col.IsStatic)) list.Add(col);
 			return list;
 		}
 
@@ -101,12 +101,14 @@ namespace UnityEngine
 		static float Get(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
 
 		/// <summary>Pushes the collider's object out of every static collider along the shallowest axis.</summary>
-		internal static CollisionFlags PushOut(Collider mover)
+		internal static CollisionFlags PushOut(Collider mover) => PushOut(mover, LiveColliders(true));
+
+		static CollisionFlags PushOut(Collider mover, List<Collider> statics)
 		{
 			CollisionFlags flags = CollisionFlags.None;
-			foreach (Collider s in LiveColliders())
+			foreach (Collider s in statics)
 			{
-				if (!s.IsStatic || s.gameObject == mover.gameObject) continue;
+				if (s.gameObject == mover.gameObject) continue;
 				Bounds a = mover.bounds, b = s.bounds;
 				float ox = Overlap(a, b, 0), oy = Overlap(a, b, 1), oz = Overlap(a, b, 2);
 				if (ox > -Touch && oz > -Touch && oy > -Touch && oy < Touch && a.center.y > b.center.y && ox > 0 && oz > 0)
@@ -132,13 +134,14 @@ namespace UnityEngine
 		/// <summary>Moves the rigidbodies, then reports each pair of objects that starts to touch, once.</summary>
 		internal static void Step(float dt)
 		{
+			List<Collider> statics = LiveColliders(true);
 			foreach (Component c in Host.components.ToArray())
 				if (c is Rigidbody body && body && !body.isKinematic && body.gameObject.activeInHierarchy)
 				{
 					if (body.useGravity) body.velocity += gravity * dt;
 					body.transform.position += body.velocity * dt;
 					Collider own = body.gameObject.GetComponent<Collider>();
-					if (own != null && own.Live && !own.isTrigger) PushOut(own);
+					if (own != null && own.Live && !own.isTrigger) PushOut(own, statics);
 				}
 			List<Collider> all = LiveColliders();
 			var now = new HashSet<(GameObject, GameObject)>();
