@@ -131,7 +131,7 @@ namespace UnityEngine
 			return flags;
 		}
 
-		/// <summary>Moves the rigidbodies, then reports each pair of objects that starts to touch, once.</summary>
+		/// <summary>Moves the rigidbodies, then reports each pair of objects that starts to touch, once; a pair in which neither object has a contact message is skipped.</summary>
 		internal static void Step(float dt)
 		{
 			List<Collider> statics = LiveColliders(true);
@@ -144,15 +144,18 @@ namespace UnityEngine
 					if (own != null && own.Live && !own.isTrigger) PushOut(own, statics);
 				}
 			List<Collider> all = LiveColliders();
+			bool[] hears = all.ConvertAll(c => HearsContacts(c.gameObject)).ToArray();
+			Bounds[] box = all.ConvertAll(c => c.bounds).ToArray();
 			var now = new HashSet<(GameObject, GameObject)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
+					if (!hears[i] && !hears[j]) continue;
 					Collider a = all[i], b = all[j];
 					GameObject ga = a.gameObject, gb = b.gameObject;
-					if (ga == gb || now.Contains((ga, gb)) || now.Contains((gb, ga)) || !(Moves(ga) || Moves(gb))) continue;
-					Bounds ba = a.bounds, bb = b.bounds;
+					Bounds ba = box[i], bb = box[j];
 					if (Overlap(ba, bb, 0) <= -Touch || Overlap(ba, bb, 1) <= -Touch || Overlap(ba, bb, 2) <= -Touch) continue;
+					if (ga == gb || now.Contains((ga, gb)) || now.Contains((gb, ga)) || !(Moves(ga) || Moves(gb))) continue;
 					now.Add((ga, gb));
 					if (contacts.Contains((ga, gb)) || contacts.Contains((gb, ga))) continue;
 					if (a.isTrigger || b.isTrigger)
@@ -167,6 +170,14 @@ namespace UnityEngine
 					}
 				}
 			contacts = now;
+		}
+
+		/// <summary>Only an object with a contact message can be told of a contact.</summary>
+		static bool HearsContacts(GameObject g)
+		{
+			foreach (Component c in g.components)
+				if (c is MonoBehaviour && (Host.FindMethod(c.GetType(), "OnTriggerEnter") != null || Host.FindMethod(c.GetType(), "OnCollisionEnter") != null)) return true;
+			return false;
 		}
 
 		static bool Moves(GameObject g) => g.GetComponent<Rigidbody>() != null || g.GetComponent<CharacterController>() is CharacterController cc && cc.enabled;
