@@ -187,7 +187,7 @@ public static class Scenes
 		Button("Left", direction, 500, 140, typeof(Image), typeof(ButtonDirection));
 		Button("Right", direction, 620, 140, typeof(Image), typeof(ButtonDirection));
 		Transform cameraChange = Button("CameraChange", panelButton, 740, 300, typeof(Image)).transform;
-		Make("IconON", cameraChange, cameraChange.position, typeof(Image));
+		Make("IconON", cameraChange, cameraChange.position, typeof(Image)).SetActive(false);
 		Make("IconOFF", cameraChange, cameraChange.position, typeof(Image));
 		Make("Icon", Button("Jump", panelButton, 720, 80, typeof(Image), typeof(ButtonJump)).transform, new Vector3(720, 80, 0), typeof(Image));
 		Button("Shot", panelButton, 720, 180, typeof(Image), typeof(BaseButton));

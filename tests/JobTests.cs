@@ -223,6 +223,7 @@ public class JobTests
 	public void CameraSwitchesWithIconsAndBlocksFollowTheViewport()
 	{
 		Game.Start("game");
+		Assert.Null(Game.Find("IconON"));
 		Game.Tap("CameraChange");
 		Assert.True(ManageCanvasGame.highCamera.enabled && !ManageCanvasGame.mainCamera.enabled);
 		Assert.NotNull(Game.Find("IconON"));
