@@ -35,10 +35,10 @@ public class DestBuildingStatus : MonoBehaviour
 
 	void DestroyBuilding()
 	{
-		// The state stays DESTROY once set, so every later physics step spawns another bomb, adds
-		// another Trigger and pushes nearby shards again.
+		// Breaks once per SetIsBreak(true): the state returns to INITIALIZE here.
 		if(destBuildingState == State.DESTROY)
 		{
+			destBuildingState = State.INITIALIZE;
 			this.gameObject.renderer.material.color = new Color (changeColor.r,changeColor.g,changeColor.b);
 			Instantiate (bomb,this.transform.position,this.transform.rotation);
 			Destruction.Standard.Trigger trigger = gameObject.AddComponent<Destruction.Standard.Trigger>();
@@ -60,7 +60,8 @@ public class DestBuildingStatus : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Passing false changes nothing, and nothing here returns the state to INITIALIZE.
+	/// Passing false changes nothing; the next physics step breaks the block and returns the state
+	/// to INITIALIZE.
 	/// </summary>
 	public void SetIsBreak(bool isBreak)
 	{

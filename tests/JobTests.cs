@@ -315,6 +315,7 @@ public class JobTests
 		Assert.Equal(Color.green, building.renderer.material.color);
 		Assert.True(Game.Played("bomb"));
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Shard"), s => s.GetComponent<Rigidbody>().velocity.magnitude > 5);
+		Assert.Single(building.GetComponents<Destruction.Standard.Trigger>());
 		Game.Player.transform.position = new Vector3(-40, 1, -40);
 		Game.Wait(0.1f);
 		Assert.False(building);
@@ -325,7 +326,11 @@ public class JobTests
 	{
 		Game.Start("game");
 		GameObject first = Host.SceneObjects.First(g => g.name == "BombAudio(Clone)");
-		Game.Find("Building").SendMessage("SetIsBreak", true);
+		for (int i = 0; i < 4; i++)
+		{
+			Game.Find("Building").SendMessage("SetIsBreak", true);
+			Host.Step();
+		}
 		Game.Wait(0.1f);
 		Assert.True(first.GetComponent<AudioSource>().mute);
 		Assert.True(Host.SceneObjects.Count(g => g.name == "BombAudio(Clone)") > 3);
