@@ -201,8 +201,7 @@ public class ManageButtonPanel : ManageCanvasGame
 		int cnt_right_left = 0;
 		//チェックすべき要素数だけループ
 		for(int i = 0 ; i < 2 ; i++){
-			string buf = queDirectionButtonTrue.Dequeue();
-			queDirectionButtonTrue.Enqueue (buf);
+			string buf = queDirectionButtonTrue.ToArray()[i];
 			//上下判定
 			if (buf == DicBtnNameCol2d [BtnNameString.UP] || buf == DicBtnNameCol2d [BtnNameString.DOWN]) {
 				//上下の数

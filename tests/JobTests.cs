@@ -73,6 +73,7 @@ public class JobTests
 		Game.Tap("Left");
 		Host.SetPointer(Game.Find("Right").transform.position, true);
 		Host.Step();
+		Host.Step();
 		Host.SetPointer(new Vector2(400, 300), true);
 		Host.Step();
 		Assert.True(Game.Played("se9"));
