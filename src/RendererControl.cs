@@ -58,7 +58,8 @@ public class RendererControl : MonoBehaviour
         wallPostion = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
         if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
         {
-            if (wallPostion.x >= posMainMinX && wallPostion.x <= posMainMaxX &&
+            // Shown when either camera's range holds it: the high camera's result above stands.
+            if (GetComponent<MeshRenderer>().enabled || wallPostion.x >= posMainMinX && wallPostion.x <= posMainMaxX &&
                 wallPostion.y >= posMainMinY && wallPostion.y <= posMainMaxY)
             {
                 GetComponent<MeshRenderer>().enabled = true;

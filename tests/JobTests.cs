@@ -235,6 +235,9 @@ public class JobTests
 		Assert.True(far.enabled);
 		Program.Run("pinch 1000");
 		Assert.False(far.enabled);
+		Game.Tap("CameraChange");
+		Assert.True(Game.Find("Block(Clone)").renderer.enabled);
+		Game.Tap("CameraChange");
 		Program.Run("pinch -390");
 		Assert.True(far.enabled);
 	}
