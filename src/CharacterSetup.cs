@@ -16,7 +16,7 @@ public class CharacterSetup : MonoBehaviour
 
 	void Update()
 	{
-		// While vertical input is zero, the previous moveDirection is reused.
+		// While vertical input is zero, the character stands still.
 		if(Input.GetAxis("Vertical") != 0.0f)
 		{
 			float num = Input.GetAxis ("Vertical");
@@ -24,6 +24,11 @@ public class CharacterSetup : MonoBehaviour
 			moveDirection = new Vector3(0.0f, 0.0f, num);
 			moveDirection = transform.TransformDirection(moveDirection);
 			moveDirection *= speed;
+		}
+		else
+		{
+			animator.SetFloat ("Speed", 0.0f);
+			moveDirection = Vector3.zero;
 		}
 		if (Input.GetAxis("Horizontal") != 0.0f)
 		{

@@ -377,6 +377,11 @@ public class JobTests
 		Assert.True(model.transform.position.z > 1f);
 		Assert.True(model.transform.eulerAngles.y > 40f);
 		Assert.Equal(1f, model.GetComponent<Animator>().GetFloat("Speed"));
+		Host.SetAxis("Vertical", 0);
+		Vector3 at = model.transform.position;
+		Game.Wait(0.2f);
+		Assert.Equal(at, model.transform.position);
+		Assert.Equal(0f, model.GetComponent<Animator>().GetFloat("Speed"));
 		model.SendMessage("OnGoal");
 		Assert.True(model.GetComponent<Animator>().GetBool("Win"));
 		Game.Find("Model2").SendMessage("OnPlaySound_01", Resources.Load<AudioClip>("voice6"));
