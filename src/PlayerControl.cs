@@ -61,8 +61,9 @@ public class PlayerControl : MonoBehaviour {
 		f_hor = horizonButtonTouch;
 		f_ver = verticalButtonTouch;
 
-		f_hor = inputX;
-		f_ver = inputY ;
+		// The joystick adds to the direction buttons.
+		f_hor += inputX;
+		f_ver += inputY ;
 		Vector3 groundMove = f_hor * v3_right + f_ver * v3_forward;
 		if(groundMove!=Vector3.zero){
 			// Turns gradually toward the input, at f_rotateSpeed per second. With no input it

@@ -62,6 +62,8 @@ public class JobTests
 		Host.SetPointer(Game.Find("Up").transform.position, true);
 		Host.Step();
 		Assert.Equal(up.buttonPressedColor, ImageColor("Up"));
+		Game.Wait(0.5f);
+		Assert.True(Game.Player.transform.position.z > -9f);
 		Host.SetPointer(Game.Find("Up").transform.position, false);
 		Host.Step();
 		Game.Tap("Down");
