@@ -77,8 +77,9 @@ public class PlayerControl : MonoBehaviour {
 		// IsGrounded reads the flags from the previous Move and also re-enables jumping.
 		if (IsGrounded ()) {
 			animator.SetBool ("isgrounded", true);
-			// Vertical speed and air time restart on every grounded frame.
-			f_verticalSpeed = 0f;
+			// Air time restarts on every grounded frame. Vertical speed keeps one step of gravity,
+			// so the next Move still presses on the ground and reports it below.
+			f_verticalSpeed = -gravity * Time.deltaTime;
 			f_inAirTime = 0;
 			f_inAirStartTime = Time.time;
 			if(canjump && ButtonJumpInput.GetInput("Jump")) {
