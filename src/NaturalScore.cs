@@ -44,7 +44,8 @@ public class NaturalScore : MonoBehaviour {
 	public static void Initialize(){
 		gPrintScore.Score = 0;
 		naturalScore = 0;
-		instance.gameObject.GetComponent<Text> ().text = naturalScore.ToString ();
+		// The best-score label starts again from the highest saved score.
+		instance.gameObject.GetComponent<Text> ().text = RankingPlayerPrefs.GetRanking () [0].ToString ();
 	}
 
 	public static void Save(){

@@ -35,6 +35,8 @@ public class JobTests
 		Assert.Equal("0", Game.Text("Score"));
 		Assert.Equal("250", Game.Text("BestScore"));
 		Assert.Equal("179", Game.Text("Seconds"));
+		NaturalScore.Initialize();
+		Assert.Equal("250", Game.Text("BestScore"));
 	}
 
 	[Fact]
