@@ -30,8 +30,8 @@ public class ButtonJump : BaseButton
     protected override void ButtonEvent()
     {
         // The colour is reset every frame, so the press colour shows only while the button is
-        // held.
-        image.color = buttonInitColor;
+        // held. While the collider is off, the disabled colour stays.
+        image.color = GetComponent<BoxCollider2D>().enabled ? buttonInitColor : buttonJumpDisabledColor;
 
         //Rayの結果、取得できたコライダー（２Ｄ)が、自分自身の時（取得できたコライダーはスクリプトがアタッチされているGameObject）
         if (ManageButtonPanel.BtnCollider2d != null && ManageButtonPanel.ButtonName == this.gameObject.name)
