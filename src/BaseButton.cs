@@ -12,17 +12,17 @@ public class BaseButton : MonoBehaviour
     /// <summary>
     /// ボタン通常時の色
     /// </summary>
-    public Color buttonInitColor = new Color(255f, 255f, 255f, 0f);
+    public Color buttonInitColor = new Color(1f, 1f, 1f, 0f);
 
     /// <summary>
     /// ボタンをクリックしてカーソルを移動した後
     /// </summary>
-    public Color buttonHoverColor = new Color(255f, 255f, 0f, 0.2f);
+    public Color buttonHoverColor = new Color(1f, 1f, 0f, 0.2f);
 
     /// <summary>
     /// ボタンをクリックし続けている時
     /// </summary>
-    public Color buttonPressedColor = new Color(0f, 0f, 255f, 0.2f);
+    public Color buttonPressedColor = new Color(0f, 0f, 1f, 0.2f);
 
     /// <summary>
     /// The base initial colour is applied before SubStart. Subclasses that change colours in

@@ -15,12 +15,12 @@ public class ButtonJump : BaseButton
     /// <summary>
     /// ボタンジャンプ通常時の色
     /// </summary>
-    public Color buttonJumpInitColor = new Color(255f, 255f, 255f, 0f);
+    public Color buttonJumpInitColor = new Color(1f, 1f, 1f, 0f);
 
     /// <summary>
     /// ボタンジャンプ時の色
     /// </summary>
-    public Color buttonJumpPressedColor = new Color(0f, 223f, 255f, 0.2f);
+    public Color buttonJumpPressedColor = new Color(0f, 223f / 255f, 1f, 0.2f);
 
     /// <summary>
     /// ボタンジャンプが使えない時の色
