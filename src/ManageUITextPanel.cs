@@ -29,7 +29,8 @@ public class ManageUITextPanel : ManageCanvasGame
 
     protected override void Update()
     {
-        timer -= Time.deltaTime;
+        // The countdown stops at zero.
+        timer = Mathf.Max(timer - Time.deltaTime, 0.0f);
 
         if (ManageCanvasGame.flagEndingGameScene)
         {

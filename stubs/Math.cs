@@ -174,6 +174,7 @@ namespace UnityEngine
 		public static float Floor(float f) => MathF.Floor(f);
 		public static int RoundToInt(float f) => (int)MathF.Round(f);
 		public static int Max(int a, int b) => Math.Max(a, b);
+		public static float Max(float a, float b) => MathF.Max(a, b);
 		public static float Sqrt(float f) => MathF.Sqrt(f);
 		public static float Abs(float f) => MathF.Abs(f);
 		public static float Cos(float f) => MathF.Cos(f);
