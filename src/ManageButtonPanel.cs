@@ -62,10 +62,10 @@ public class ManageButtonPanel : ManageCanvasGame
 			if(ButtonName == DicBtnNameCol2d[BtnNameString.RETRY]) {
 				if (Input.GetMouseButtonUp (0)) {
 					//ゲームスタートへ
-					uiCanvasGameAnimator.SetTrigger (DicAnimParam [AnimatorParam.ISEMPTY]);
-					uiCanvasGameAnimator.SetTrigger (DicAnimParam [AnimatorParam.ISENSMALL]);
 					uiCanvasGameAnimator.ResetTrigger (DicAnimParam [AnimatorParam.ISENLARGE]);	
 					uiCanvasGameAnimator.ResetTrigger (DicAnimParam [AnimatorParam.ISENSMALL]);	
+					uiCanvasGameAnimator.SetTrigger (DicAnimParam [AnimatorParam.ISEMPTY]);
+					uiCanvasGameAnimator.SetTrigger (DicAnimParam [AnimatorParam.ISENSMALL]);
 
 					//広告削除
 					ads = GameObject.FindGameObjectsWithTag ("Ad");
