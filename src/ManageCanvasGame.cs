@@ -380,7 +380,7 @@ public class ManageCanvasGame : MonoBehaviour
     {
         if(Application.platform == RuntimePlatform.Android)
         {
-            if (Input.GetKey(KeyCode.Home) || Input.GetKey(KeyCode.Escape) || Input.GetKey(KeyCode.Menu))
+            if (Input.GetKeyDown(KeyCode.Home) || Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu))
             {
                 DialogManager.Instance.SetLabel("Yes", "No","Close");
                 DialogManager.Instance.ShowSelectDialog("Quit?", "Do you want to quit?", (result)=>

@@ -343,7 +343,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) => button == 0 && !held && wasHeld;
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
 		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-		public static bool GetKey(KeyCode key) => keys.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastKeys.Contains(key);
 		/// <summary>The default input manager's "Jump" button is the space key.</summary>
 		public static bool GetButtonDown(string buttonName) => buttonName == "Jump" && keys.Contains(KeyCode.Space) && !lastKeys.Contains(KeyCode.Space);
 		public static int touchCount => touches.Length;
