@@ -26,6 +26,7 @@ public class TriggerChangeDestCube : MonoBehaviour {
 
 
     private bool isColorChange = false;
+    private bool isDestCubeMade = false;
 
     void Start()
     {
@@ -53,8 +54,13 @@ public class TriggerChangeDestCube : MonoBehaviour {
         {
             // Scale is set on the referenced object before cloning so the clone inherits it. The
             // reference keeps this scale afterwards.
-            destCube.transform.localScale = temp;
-            Instantiate(destCube, thisCenterPos, thisQuate);
+            // One replacement cube per block, even when two triggers arrive in the same frame.
+            if (!isDestCubeMade)
+            {
+                destCube.transform.localScale = temp;
+                Instantiate(destCube, thisCenterPos, thisQuate);
+                isDestCubeMade = true;
+            }
 
             // The flag limits recolouring to one shot per block.
             if (other.gameObject.tag == "Shot" && !isColorChange)
