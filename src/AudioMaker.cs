@@ -26,7 +26,7 @@ public class AudioMaker : MonoBehaviour
         AudioInstances = new GameObject[maxPlayingCount];
         for (int index = 0; index < maxPlayingCount; index++)
         {
-            GameObject sound = (GameObject)Instantiate(audioObject, Vector3.zero, new Quaternion(0, 0, 0, 0));
+            GameObject sound = (GameObject)Instantiate(audioObject, Vector3.zero, Quaternion.identity);
             AudioInstances[index] = sound;
         }
 
@@ -71,7 +71,7 @@ public class AudioMaker : MonoBehaviour
                     {
                         AudioInstances[index] = AudioInstances[index + 1];
                     }
-                    GameObject sound = (GameObject)Instantiate(audioObject, Vector3.zero, new Quaternion(0, 0, 0, 0));
+                    GameObject sound = (GameObject)Instantiate(audioObject, Vector3.zero, Quaternion.identity);
                     AudioInstances[maxPlayingCount - 1] = sound;
                     AudioInstances[maxPlayingCount - 1].GetComponent<AudioSource>().Play();
                 }
