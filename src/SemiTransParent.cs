@@ -37,10 +37,10 @@ public class SemiTransParent : MonoBehaviour
 				{
 					// Renderer.materials returns per-object instances, so fading never touches the
 					// shared material assets.
-					Material[] prevTyakureList = prevTransObject.transform.GetComponent<Renderer>().materials;
-					foreach (var prevTyakure in prevTyakureList) 
+					Material[] prevMaterialList = prevTransObject.transform.GetComponent<Renderer>().materials;
+					foreach (var prevMaterial in prevMaterialList) 
 					{
-						prevTyakure.SetAlpha(1);					
+						prevMaterial.SetAlpha(1);					
 					}
 
 				}
@@ -48,11 +48,11 @@ public class SemiTransParent : MonoBehaviour
 				{
 					prevTransObject = raycastHit.collider.transform;
 					//Make the object transparent by using the inbuilt transparent shader
-					Material[] changingTyakureList = prevTransObject.transform.GetComponent<Renderer>().materials;
-					foreach (var changingTyakure in changingTyakureList) 
+					Material[] changingMaterialList = prevTransObject.transform.GetComponent<Renderer>().materials;
+					foreach (var changingMaterial in changingMaterialList) 
 					{
-						changingTyakure.shader = shaderTransparent;
-						changingTyakure.SetAlpha(alphaValue);
+						changingMaterial.shader = shaderTransparent;
+						changingMaterial.SetAlpha(alphaValue);
 					}
 
 				}
@@ -62,10 +62,10 @@ public class SemiTransParent : MonoBehaviour
 				//if the camera stops hitting the object then reset the transparency
 				if(prevTransObject != null)
 				{
-					Material[] resetTyakureList = prevTransObject.transform.GetComponent<Renderer>().materials;;
-					foreach (var resetTyakure in resetTyakureList) 
+					Material[] resetMaterialList = prevTransObject.transform.GetComponent<Renderer>().materials;
+					foreach (var resetMaterial in resetMaterialList) 
 					{
-						resetTyakure.SetAlpha(1);
+						resetMaterial.SetAlpha(1);
 					}
 					prevTransObject = null;
 				}
