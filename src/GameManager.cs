@@ -59,8 +59,8 @@ public class GameManager : MonoBehaviour
 		uiDestination = GameObject.Find("CanvasGame/PanelUIText/PanelScore/Score");	
 		Instantiate(shardPool, shardPool.transform.position, shardPool.transform.rotation);
 		SoundManager.Instance.PlayVoice(0);
-		// B loops forever, so A never finishes.
-		StartCoroutine("A");
+		// ScorePointLabels loops forever, so ScorePoints never finishes.
+		StartCoroutine("ScorePoints");
 	}
 	
 	void Update () 
@@ -116,12 +116,12 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
-	IEnumerator A()
+	IEnumerator ScorePoints()
 	{
-		yield return StartCoroutine("B");
+		yield return StartCoroutine("ScorePointLabels");
 	}
 	
-	IEnumerator B()
+	IEnumerator ScorePointLabels()
 	{
 		//点数獲得時に表示されるポイントのオブジェクトを取得する
 		while(true)
