@@ -4,7 +4,7 @@ using UnityEngine;
 public class ButtonPrefsKeyDelete : BaseButton
 {
     // 複数回押しによる削除だと危険かのでチェック記す
-    private bool multiDeletePrefes = false;
+    private bool multiDeletePrefs = false;
 
     /// <summary>
     /// Deleting the ranking needs two Yes answers in a row.
@@ -22,7 +22,7 @@ public class ButtonPrefsKeyDelete : BaseButton
         {
             if (Input.GetMouseButtonDown(0))
             {
-               multiDeletePrefes = true;
+               multiDeletePrefs = true;
                // Labels are set before each dialog is shown.
                DialogManager.Instance.SetLabel("Yes", "No", "Close");
                // The answer arrives later through the callback. The ranking is deleted only inside

@@ -8,7 +8,7 @@ public class CreateStage : MonoBehaviour
 	{
 		int col = 3;
 		int height = 3;
-		int dept = 3;
+		int depth = 3;
 
 		float tempX = -2.5f;
 		float tempY = 0;
@@ -20,7 +20,7 @@ public class CreateStage : MonoBehaviour
 		{
 			for(int h = 0; h < height; h++)
 			{
-				for(int d = 0; d < dept; d++)
+				for(int d = 0; d < depth; d++)
 				{
 					Vector3 pos = new Vector3(tempX, tempY, tempZ);
 					GameObject destructionPrefab = Instantiate(createStageObject, pos, transform.rotation) as GameObject;

@@ -257,7 +257,7 @@ public class ManageCanvasGame : MonoBehaviour
     protected static GameObject uiBestScore;
     protected static GameObject uiTextBESTSCORE;
 
-    protected static GameObject coundDownPanel;
+    protected static GameObject countDownPanel;
     protected static GameObject countSeconds;
     protected static GameObject countSplit;
     protected static GameObject countLess;
@@ -336,10 +336,10 @@ public class ManageCanvasGame : MonoBehaviour
 
 
         // カウントダウン
-        coundDownPanel = uiPanelText.transform.FindChild(DicPanelName[PanelNameString.COUNTDOWN]).gameObject;
-        countSeconds = coundDownPanel.transform.FindChild("Seconds").gameObject;
-        countSplit = coundDownPanel.transform.FindChild("Split").gameObject;
-        countLess = coundDownPanel.transform.FindChild("Less").gameObject;
+        countDownPanel = uiPanelText.transform.FindChild(DicPanelName[PanelNameString.COUNTDOWN]).gameObject;
+        countSeconds = countDownPanel.transform.FindChild("Seconds").gameObject;
+        countSplit = countDownPanel.transform.FindChild("Split").gameObject;
+        countLess = countDownPanel.transform.FindChild("Less").gameObject;
 
 
         uiRankingPanel = uiPanelText.transform.FindChild(DicPanelName[PanelNameString.SHOW_RANKING]).gameObject;
@@ -468,7 +468,7 @@ public class ManageCanvasGame : MonoBehaviour
 
     protected void SceneChangeActivate(bool flagScene)
     {
-        coundDownPanel.SetActive(!flagScene);
+        countDownPanel.SetActive(!flagScene);
         uiPanelDirectBtn.SetActive(!flagScene);
         uiShot.SetActive(!flagScene);
         uiJump.SetActive(!flagScene);

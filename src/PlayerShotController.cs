@@ -14,14 +14,14 @@ public class PlayerShotController : MonoBehaviour {
 	}
 	
 	void Update () {
-		IsColorling();
+		IsColoring();
 	}
 	
 	void ForwardBullet(){
 		transform.Translate (new Vector3(0, 0, bulletSpeed * Time.deltaTime));
 	}
 	
-	void IsColorling(){
+	void IsColoring(){
 		if (isColorChange == true) {
 			// Applied every frame while the flag is set. The three-value Color forces alpha to 1.
 			renderer.material.color = new Color (changeColor.r, changeColor.g, changeColor.b);

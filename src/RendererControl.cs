@@ -36,15 +36,15 @@ public class RendererControl : MonoBehaviour
 
     void Update()
     {
-        Vector3 wallPostion;
+        Vector3 wallPosition;
 
         // ハイカメラに写った場合　trueにする
-        wallPostion = ManageCanvasGame.highCamera.WorldToViewportPoint(thisCenterPos);
+        wallPosition = ManageCanvasGame.highCamera.WorldToViewportPoint(thisCenterPos);
         // Only objects on layer 8 are affected.
         if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
         {
-            if (wallPostion.x >= posHighMinX && wallPostion.x <= posHighMaxX &&
-                wallPostion.y >= posHighMinY && wallPostion.y <= posHighMaxY)
+            if (wallPosition.x >= posHighMinX && wallPosition.x <= posHighMaxX &&
+                wallPosition.y >= posHighMinY && wallPosition.y <= posHighMaxY)
             {
                 GetComponent<MeshRenderer>().enabled = true;
             }
@@ -55,12 +55,12 @@ public class RendererControl : MonoBehaviour
         }
 
         // メインカメラに写った場合　trueにする
-        wallPostion = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
+        wallPosition = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
         if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
         {
             // Shown when either camera's range holds it: the high camera's result above stands.
-            if (GetComponent<MeshRenderer>().enabled || wallPostion.x >= posMainMinX && wallPostion.x <= posMainMaxX &&
-                wallPostion.y >= posMainMinY && wallPostion.y <= posMainMaxY)
+            if (GetComponent<MeshRenderer>().enabled || wallPosition.x >= posMainMinX && wallPosition.x <= posMainMaxX &&
+                wallPosition.y >= posMainMinY && wallPosition.y <= posMainMaxY)
             {
                 GetComponent<MeshRenderer>().enabled = true;
             }
@@ -77,16 +77,16 @@ public class RendererControl : MonoBehaviour
     /// </summary>
     void OnWillRenderObject()
     {
-        Vector3 wallPostion;
+        Vector3 wallPosition;
 
         //カメラに写った時のみ処理
         if (Camera.current.name == "High Camera")
         {
-            wallPostion = ManageCanvasGame.highCamera.WorldToViewportPoint(thisCenterPos);
+            wallPosition = ManageCanvasGame.highCamera.WorldToViewportPoint(thisCenterPos);
             if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
             {
-                if (!(wallPostion.x >= posHighMinX && wallPostion.x <= posHighMaxX &&
-                    wallPostion.y >= posHighMinY && wallPostion.y <= posHighMaxY))
+                if (!(wallPosition.x >= posHighMinX && wallPosition.x <= posHighMaxX &&
+                    wallPosition.y >= posHighMinY && wallPosition.y <= posHighMaxY))
                 {
                     GetComponent<MeshRenderer>().enabled = false;
                 }
@@ -94,11 +94,11 @@ public class RendererControl : MonoBehaviour
         }
         else
         {
-            wallPostion = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
+            wallPosition = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
             if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
             {
-                if (!(wallPostion.x >= posMainMinX && wallPostion.x <= posMainMaxX &&
-                    wallPostion.y >= posMainMinY && wallPostion.y <= posMainMaxY))
+                if (!(wallPosition.x >= posMainMinX && wallPosition.x <= posMainMaxX &&
+                    wallPosition.y >= posMainMinY && wallPosition.y <= posMainMaxY))
                 {
                     GetComponent<MeshRenderer>().enabled = false;
                 }

@@ -85,17 +85,17 @@ public class TriggerChangeDestCube : MonoBehaviour {
     /// </summary>
     void Update()
     {
-        Vector3 wallPostion;
+        Vector3 wallPosition;
 
         if (ManageCanvasGame.highCamera.enabled)
         {
             // The high range extends half a screen past every edge. The main range reaches two
             // screens high.
-            wallPostion = ManageCanvasGame.highCamera.WorldToViewportPoint(thisCenterPos);
+            wallPosition = ManageCanvasGame.highCamera.WorldToViewportPoint(thisCenterPos);
             if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
             {
-                if (wallPostion.x >= posHighMinX && wallPostion.x <= posHighMaxX &&
-                    wallPostion.y >= posHighMinY && wallPostion.y <= posHighMaxY)
+                if (wallPosition.x >= posHighMinX && wallPosition.x <= posHighMaxX &&
+                    wallPosition.y >= posHighMinY && wallPosition.y <= posHighMaxY)
                 {
                     GetComponent<MeshRenderer>().enabled = true;
                 }
@@ -107,11 +107,11 @@ public class TriggerChangeDestCube : MonoBehaviour {
         }
         else
         {
-            wallPostion = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
+            wallPosition = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
             if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
             {
-                if (wallPostion.x >= posMainMinX && wallPostion.x <= posMainMaxX &&
-                    wallPostion.y >= posMainMinY && wallPostion.y <= posMainMaxY)
+                if (wallPosition.x >= posMainMinX && wallPosition.x <= posMainMaxX &&
+                    wallPosition.y >= posMainMinY && wallPosition.y <= posMainMaxY)
                 {
                     GetComponent<MeshRenderer>().enabled = true;
                 }
@@ -129,16 +129,16 @@ public class TriggerChangeDestCube : MonoBehaviour {
     /// </summary>
     void OnWillRenderObject()
     {
-        Vector3 wallPostion;
+        Vector3 wallPosition;
 
         //カメラに写った時のみ処理
         if (Camera.current.name == "High Camera")
         {
-            wallPostion = ManageCanvasGame.highCamera.WorldToViewportPoint(thisCenterPos);
+            wallPosition = ManageCanvasGame.highCamera.WorldToViewportPoint(thisCenterPos);
             if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
             {
-                if (!(wallPostion.x >= posHighMinX && wallPostion.x <= posHighMaxX &&
-                    wallPostion.y >= posHighMinY && wallPostion.y <= posHighMaxY))
+                if (!(wallPosition.x >= posHighMinX && wallPosition.x <= posHighMaxX &&
+                    wallPosition.y >= posHighMinY && wallPosition.y <= posHighMaxY))
                 {
                     GetComponent<MeshRenderer>().enabled = false;
                 }
@@ -146,11 +146,11 @@ public class TriggerChangeDestCube : MonoBehaviour {
         }
         else
         {
-            wallPostion = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
+            wallPosition = ManageCanvasGame.mainCamera.WorldToViewportPoint(thisCenterPos);
             if (GetComponent<MeshRenderer>() != null && this.transform.gameObject.layer == 8)
             {
-                if (!(wallPostion.x >= posMainMinX && wallPostion.x <= posMainMaxX &&
-                    wallPostion.y >= posMainMinY && wallPostion.y <= posMainMaxY))
+                if (!(wallPosition.x >= posMainMinX && wallPosition.x <= posMainMaxX &&
+                    wallPosition.y >= posMainMinY && wallPosition.y <= posMainMaxY))
                 {
                     GetComponent<MeshRenderer>().enabled = false;
                 }
