@@ -44,9 +44,6 @@ public class DestBuildingStatus : MonoBehaviour
 			Destruction.Standard.Trigger trigger = gameObject.AddComponent<Destruction.Standard.Trigger>();
 			trigger.TriggerDestruction(transform.position, 0.1f);
 
-			GameObject[] shards;
-
-			shards = GameObject.FindGameObjectsWithTag("Shard");
 			// Only shards within 5 units of the block are pushed.
 			Collider[] cs = Physics.OverlapSphere (transform.position,5);
 			foreach (var hit in cs) 
@@ -68,7 +65,6 @@ public class DestBuildingStatus : MonoBehaviour
 		if(isBreak == true)
 		{
 			this.destBuildingState = State.DESTROY;
-			isBreak = false;
 		}
 	}
 }

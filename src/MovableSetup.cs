@@ -8,11 +8,9 @@ public class MovableSetup : MonoBehaviour {
 		if(collision.gameObject.tag == "Player") {
 			//=============[SE_06:プレイヤーがヒット（reflect)]=============//
 			SoundManager.Instance.PlaySE(6);
-			Vector3 fVelocity = collision.transform.forward;
-			Vector3 torque = fVelocity.normalized;
 			// Speed after a hit always equals accel (e.g. 10), along the player's facing
 			// direction. The impact direction does not matter.
-			this.rigidbody.velocity = torque * accel;
+			this.rigidbody.velocity = collision.transform.forward.normalized * accel;
 		}
 	}
 }
