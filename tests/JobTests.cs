@@ -1,4 +1,4 @@
-// One short test a job of the design (DESIGN §7), through the example's scenes.
+// One short test a job, through the example's scenes.
 using System.IO;
 using System.Linq;
 using UnityEngine;
