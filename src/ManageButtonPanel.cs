@@ -199,9 +199,10 @@ public class ManageButtonPanel : ManageCanvasGame
 	void CheckOppositeDirectionDeque (){
 		int cnt_up_down = 0;
 		int cnt_right_left = 0;
+		string[] queued = queDirectionButtonTrue.ToArray();
 		//チェックすべき要素数だけループ
 		for(int i = 0 ; i < 2 ; i++){
-			string buf = queDirectionButtonTrue.ToArray()[i];
+			string buf = queued[i];
 			//上下判定
 			if (buf == DicBtnNameCol2d [BtnNameString.UP] || buf == DicBtnNameCol2d [BtnNameString.DOWN]) {
 				//上下の数
